@@ -23,10 +23,15 @@ public class DialogBoxController : MonoBehaviour
 	}
     public void LevelSel()
     {        
+        Loading.SetActive(true);
+        OnButtonSound();
+        SceneManager.LoadScene("LevelSelection");
     }
     public void MainMenu()
     {
-        
+        Loading.SetActive(true);
+        OnButtonSound();
+        SceneManager.LoadScene("MainMenu");
     }
     public void InReplay()
     {
