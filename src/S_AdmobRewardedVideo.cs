@@ -136,6 +136,7 @@ public class S_AdmobRewardedVideo : MonoBehaviour
     public void HandleRewardBasedVideoClosed(object sender, EventArgs e)
     {
         isLoaded = false;
+        requestInterstitial();
     }
 
     void Update()

@@ -11,6 +11,7 @@ using Xunit;
 static class Host
 {
 	static StringWriter screen;
+	static int seen;
 
 	// Loads MainMenu, lets setUp change the built scene before its first frame, and runs that frame.
 	public static string Start(Action setUp = null)
@@ -23,6 +24,7 @@ static class Host
 		Engine.LoadPending();
 		setUp?.Invoke();
 		Engine.Frame();
+		seen = screen.GetStringBuilder().Length;
 		return screen.ToString();
 	}
 
@@ -35,11 +37,13 @@ static class Host
 		return Do("send LevelSelection OnLevelSelect " + level);
 	}
 
+	// What the screen showed since the last look, these commands' frames included.
 	public static string Do(params string[] commands)
 	{
-		int from = screen.GetStringBuilder().Length;
 		foreach (var command in commands)
 			Commands.Run(command);
+		int from = seen;
+		seen = screen.GetStringBuilder().Length;
 		return screen.ToString().Substring(from);
 	}
 
