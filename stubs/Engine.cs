@@ -118,7 +118,7 @@ namespace UnityEngine
 
 		static GameObject Root(GameObject g) => g.transform.parent is null ? g : Root(g.transform.parent.gameObject);
 
-		// Runs act once the scaled clock has moved by seconds, on a later frame; owner's
+		// Runs act once the scaled clock has moved by seconds; its owner's
 		// destruction cancels it.
 		internal static void After(Behaviour owner, double seconds, Action act) => timers.Add((clock + seconds, owner, act));
 

@@ -108,6 +108,8 @@ public class AdsTests
 		Assert.True(S_AdmobInterstitial.instance.IsInterstitialLoaded());
 		Assert.True(S_AdmobRewardedVideo.instance.Isloaded());
 		Assert.True(S_Applovin.InterstialLoaded);
+		GameObject.Find("Ads").SendMessage("onAppLovinEventReceived", "LOADINTERFAILED");
+		Assert.False(S_Applovin.InterstialLoaded);
 	}
 
 	[Fact]
