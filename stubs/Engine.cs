@@ -114,7 +114,7 @@ namespace UnityEngine
 			doomed.Clear();
 		}
 
-		static bool Runs(Behaviour b) => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
+		static bool Runs(Behaviour b) => b.enabled && b.gameObject.activeInHierarchy;
 
 		static GameObject Root(GameObject g) => g.transform.parent is null ? g : Root(g.transform.parent.gameObject);
 
@@ -140,7 +140,7 @@ namespace UnityEngine
 				b.awoken = true;
 				Call(b, "Awake", null);
 			}
-			if (b.enabled && !b.destroyed)
+			if (b.enabled)
 				Call(b, "OnEnable", null);
 		}
 

@@ -26,7 +26,7 @@ namespace UnityEngine
 		public static void Destroy(Object o) => Engine.Destroy(o as GameObject ?? ((Component)o).gameObject);
 		public static void DontDestroyOnLoad(Object o) => (o as GameObject ?? ((Component)o).gameObject).kept = true;
 		public static Object FindObjectOfType(Type type) => Engine.Live.Where(g => g.activeInHierarchy)
-			.SelectMany(g => g.components).FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
+			.SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
 	}
 
 	public sealed class GameObject : Object
