@@ -23,6 +23,7 @@ public class GameLogics : MonoBehaviour
     public TimeCounter Tm;
     public Text Rings;
     public string FinalRingsInEachLev;
+    bool Crashed;
 #region START
     void Start ()
     {
@@ -32,8 +33,8 @@ public class GameLogics : MonoBehaviour
         // A missing key reads as 0, which matches no case, so no level object is activated.
         LevelNumber = PlayerPrefs.GetInt("LevelNo");        
         print("LevelNo# "+LevelNumber);
-        // Levels 6 to 8 reuse the ring layouts of levels 3 to 5, with the same ring counts and
-        // minutes.
+        // Levels 6 to 8 reuse the ring layouts of levels 3 to 5, and levels 9 and 10 that of
+        // level 5, with the same ring counts and minutes.
         switch (LevelNumber)
         {
             case 1:
@@ -74,6 +75,8 @@ public class GameLogics : MonoBehaviour
                 Levels[3].SetActive(true);
                 break;
             case 8:
+            case 9:
+            case 10:
                 FinalRingsInEachLev = "9";
                 Tm.Minutes = 8;
                 Levels[4].SetActive(true);
@@ -99,10 +102,11 @@ public class GameLogics : MonoBehaviour
 	}
     public void CheckCrash()
     {
-        // wingsCheckCollision deactivates PowerButton on a building hit. While it stays inactive,
-        // Failed is called every frame.
-        if(!PowerButton.activeInHierarchy)
+        // wingsCheckCollision deactivates PowerButton on a building hit. Failed is called once, on
+        // the first frame that finds it inactive.
+        if(!PowerButton.activeInHierarchy && !Crashed)
         {
+            Crashed = true;
             DBC.Failed();
         }
     }
@@ -172,6 +176,8 @@ public class GameLogics : MonoBehaviour
                 }
                 break;
             case 8:
+            case 9:
+            case 10:
                 if (WhichRing < 9)
                 {
                     Level5[WhichRing].SetActive(true);

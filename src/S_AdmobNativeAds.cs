@@ -17,6 +17,10 @@ public class S_AdmobNativeAds : MonoBehaviour {
     {
         print("....................");
         string AdUnitId = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
+        if (nativead != null)
+        {
+            nativead.Destroy();
+        }
         nativead = new NativeExpressAdView(AdUnitId, new GoogleMobileAds.Api.AdSize(280, 250), AdPosition.TopRight);
         nativead.LoadAd(new AdRequest.Builder().Build());
         nativead.OnAdFailedToLoad += HandleOnAdFailLoaded;

@@ -81,10 +81,12 @@ namespace GoogleMobileAds.Api
 		public void Hide() => Hidden();
 	}
 
+	// Like the SDK's, a native view shows itself once its ad has loaded; destroying it takes it off the screen.
 	public class NativeExpressAdView : Ad
 	{
-		public NativeExpressAdView(string adUnitId, AdSize adSize, AdPosition position) : base("native", adUnitId, false) { }
+		public NativeExpressAdView(string adUnitId, AdSize adSize, AdPosition position) : base("native", adUnitId, false) => OnAdLoaded += (sender, args) => Show();
 		public void Hide() => Hidden();
+		public void Destroy() => Engine.Say("[admob] native destroyed");
 	}
 
 	public class InterstitialAd : Ad

@@ -61,7 +61,9 @@ public class AdsTests
 		var rotation = GameObject.Find("S_AdsOnClick").AddComponent<S_AdsOnDisable>();
 		rotation.OnCustomeAd();
 		Assert.True(S_AdsSetting.VideoTurn_Or_Interstitial);
-		Assert.DoesNotContain("shown", Host.Do("wait 0.3"));
+		var screen = Host.Do("wait 0.3");
+		Assert.DoesNotContain("interstitial shown", screen);
+		Assert.DoesNotContain("video shown", screen);
 		rotation.OnCustomeAd();
 		Assert.Contains("[applovin] interstitial shown", Host.Do());
 		Assert.False(S_AdsSetting.VideoTurn_Or_Interstitial);
@@ -118,6 +120,7 @@ public class AdsTests
 		StartWithout("Admob_Interstitial", "Admob_Banner");
 		Assert.False(S_AdmobInterstitial.instance.IsInterstitialLoaded());
 		Assert.DoesNotContain("[admob] banner", Host.Do("key Escape"));
-		Assert.Contains("[admob] native shown", Host.Do("send S_AdmobNativeAds ShowNativeAd"));
+		Assert.Contains("[admob] native shown\n[log] ....................\n[admob] native destroyed\n", Host.Do("send S_AdmobNativeAds ShowNativeAd"));
+		Assert.Contains("[admob] native shown", Host.Do("wait 0.1"));
 	}
 }

@@ -16,6 +16,7 @@ public class FlightTests
 	[InlineData(6, "Level3", 6, 6)]
 	[InlineData(7, "Level4", 8, 7)]
 	[InlineData(8, "Level5", 9, 8)]
+	[InlineData(10, "Level5", 9, 8)]
 	public void SetupShowsTheLevelItsFirstRingAndTheTimer(int level, string layout, int rings, int minutes)
 	{
 		var screen = Host.Fly(level);
@@ -124,11 +125,11 @@ public class FlightTests
 	{
 		Host.Fly(1);
 		var screen = Host.Do("trigger Wings Building");
-		Assert.Contains("[shown] Flame\n[hidden] PowerButton\n", screen);
+		Assert.Contains("[shown] Flame\n[hidden] PowerButton\n[sound] crash\n", screen);
 		Assert.False(Host.Get<Rigidbody>("Wings").isKinematic);
 		Assert.True(Host.Get<AeroplaneUserControl2Axis>("Plane").airBrakes);
 		screen = Host.Do("wait 1.3");
-		Assert.StartsWith("[sound] crash", screen);
+		Assert.DoesNotContain("crash", screen);
 		Assert.DoesNotContain("LevelFail", screen);
 		Assert.Contains("[listener] muted\n[shown] LevelFail", Host.Do("wait 0.1"));
 		Assert.Equal(0, Time.timeScale);
