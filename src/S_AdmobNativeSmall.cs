@@ -10,7 +10,7 @@ public class S_AdmobNativeSmall : MonoBehaviour
 
     public static S_AdmobNativeSmall _instance = null;
 
-    private NativeExpressAdView interstitial;
+    private NativeExpressAdView nativeAd;
 
     private bool instantiated = false;
 
@@ -62,24 +62,24 @@ public class S_AdmobNativeSmall : MonoBehaviour
 
         if (_instance.instantiated == false)
         {
-            _instance.instantiateInterstitital();
+            _instance.instantiateNativeAd();
         }
     }
 
-    private void instantiateInterstitital()
+    private void instantiateNativeAd()
     {
         string adUnitId = S_AdsSetting.GetNativeSmallID();
         print("[S_AdmobNativeSmall]-> instantiateInterstitital ()-ID:" + adUnitId);
-        interstitial = new NativeExpressAdView(adUnitId, new GoogleMobileAds.Api.AdSize(280, 100), AdPosition.BottomRight);
+        nativeAd = new NativeExpressAdView(adUnitId, new GoogleMobileAds.Api.AdSize(280, 100), AdPosition.BottomRight);
 
         instantiated = true;
 
-        this.interstitial.OnAdLoaded += this.HandleAdLoaded;
-        this.interstitial.OnAdFailedToLoad += this.HandleAdFailedToLoad;
-        this.interstitial.OnAdOpening += this.HandleAdOpened;
-        this.interstitial.OnAdClosed += this.HandleAdClosing;
-        this.interstitial.OnAdClosed += this.HandleAdClosed;
-        this.interstitial.OnAdLeavingApplication += this.HandleAdLeftApplication;
+        this.nativeAd.OnAdLoaded += this.HandleAdLoaded;
+        this.nativeAd.OnAdFailedToLoad += this.HandleAdFailedToLoad;
+        this.nativeAd.OnAdOpening += this.HandleAdOpened;
+        this.nativeAd.OnAdClosed += this.HandleAdClosing;
+        this.nativeAd.OnAdClosed += this.HandleAdClosed;
+        this.nativeAd.OnAdLeavingApplication += this.HandleAdLeftApplication;
     }
 
     public void requestInterstitial()
@@ -96,11 +96,11 @@ public class S_AdmobNativeSmall : MonoBehaviour
         print("[S_AdmobNativeSmall]-> requestInterstitial ()");
         AdRequest request = new AdRequest.Builder()
              
-                  .Build();                  // Load the interstitial with the request.
+                  .Build();                  // Load the native ad with the request.
 
-        interstitial.LoadAd(request);
+        nativeAd.LoadAd(request);
     }
-    #region Interstitial callback handlers
+    #region Native ad callback handlers
 
     public void HandleAdLoaded(object sender, EventArgs args)
     {
@@ -152,13 +152,13 @@ public class S_AdmobNativeSmall : MonoBehaviour
 
     public void hide()
     {
-        interstitial.Hide();
+        nativeAd.Hide();
     }
     public void show()
     {
         if (isLoaded)
         {
-            interstitial.Show();
+            nativeAd.Show();
         }
         else
         {
