@@ -11,7 +11,7 @@ public class S_AdmobRewardedVideo : MonoBehaviour
     public static S_AdmobRewardedVideo _instance = null;
 
     private bool rewardBasedEventHandlersSet=false;
-    private RewardBasedVideoAd Videointerstitial;
+    private RewardBasedVideoAd rewardBasedVideo;
 
     private bool instantiated = false;
 
@@ -74,16 +74,16 @@ public class S_AdmobRewardedVideo : MonoBehaviour
     {
         string adUnitId = S_AdsSetting.GetRewardedVideoID();
         print("[AdmobInterstitial]-> instantiateInterstitital ()-ID:" + adUnitId);
-        Videointerstitial = RewardBasedVideoAd.Instance;
+        rewardBasedVideo = RewardBasedVideoAd.Instance;
 
         instantiated = true;
 
         if (!rewardBasedEventHandlersSet)
         {
-            Videointerstitial.OnAdLoaded += HandleRewardBasedVideoLoaded;
-            Videointerstitial.OnAdFailedToLoad += HandleRewardBasedVideoFailedToLoad;
-            Videointerstitial.OnAdRewarded += HandleRewardBasedVideoRewarded;
-            Videointerstitial.OnAdClosed += HandleRewardBasedVideoClosed;
+            rewardBasedVideo.OnAdLoaded += HandleRewardBasedVideoLoaded;
+            rewardBasedVideo.OnAdFailedToLoad += HandleRewardBasedVideoFailedToLoad;
+            rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
+            rewardBasedVideo.OnAdClosed += HandleRewardBasedVideoClosed;
             rewardBasedEventHandlersSet = true;
         }
     }
@@ -111,7 +111,7 @@ public class S_AdmobRewardedVideo : MonoBehaviour
                 .AddTestDevice("94CBC8A1D54E270E0A0E8A510F207181")
                   .Build();                  // Load the rewarded video with the request.
 
-        Videointerstitial.LoadAd(request, S_AdsSetting.GetRewardedVideoID());
+        rewardBasedVideo.LoadAd(request, S_AdsSetting.GetRewardedVideoID());
     }
 
   
@@ -145,10 +145,10 @@ public class S_AdmobRewardedVideo : MonoBehaviour
 
     public bool Isloaded()
     {
-        return Videointerstitial.IsLoaded();
+        return rewardBasedVideo.IsLoaded();
     }
     public void showVideo()
     {
-        Videointerstitial.Show();
+        rewardBasedVideo.Show();
     }
 }
