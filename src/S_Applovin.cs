@@ -12,7 +12,7 @@ public class S_Applovin : MonoBehaviour
 	}
 	private void onAppLovinEventReceived (string ev)
 	{
-		print(ev.ToString()+"...");
+		print(ev+"...");
 		if (ev.Contains ("DISPLAYEDINTER"))
 		{
 		} 
