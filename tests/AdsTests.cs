@@ -1,4 +1,4 @@
-// Jobs 17-21: the ads kit as the example's scenes place it.
+// The ads kit as the example's scenes place it.
 using UnityEngine;
 using Xunit;
 

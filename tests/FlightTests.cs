@@ -1,4 +1,4 @@
-// Jobs 7-16: the flight level.
+// The flight level.
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.SceneUtils;

@@ -1,4 +1,4 @@
-// Jobs 1-6: the main menu and the level selection.
+// The main menu and the level selection.
 using UnityEngine;
 using Xunit;
 
